@@ -5,6 +5,7 @@ using Clients.IikoCard.Pos.Extensions;
 using Clients.IikoCard.Pos.Interfaces;
 using RestSharp;
 using RestSharp.Authenticators;
+using RestSharp.Serializers;
 using Serilog;
 using Method = RestSharp.Method;
 using Clients.IikoCard.Pos.Models;
