@@ -42,7 +42,7 @@ namespace Clients.IikoCard.Pos.Extensions
                         Parameters = request.Parameters?.Where(i => i.Type == ParameterType.GetOrPost)
                             .Select(item => (name: item.Name, value: item.Value)),
         
-                        QueryString = request.Parameters?.Where(i => i.Type == ParameterType.HttpHeader)
+                        QueryString = request.Parameters?.Where(i => i.Type == ParameterType.QueryString)
                             .Select(item => (name: item.Name, value: item.Value)),
                         
                         JsonBody = request.Parameters?.Where(i => i.Type == ParameterType.RequestBody)
@@ -287,9 +287,8 @@ namespace Clients.IikoCard.Pos.Extensions
                 throw new ArgumentNullException(nameof(client));
             }
 
-            // Key is the resource plus the sum of parameter value hash codes, so different
-            // parameter sets with equal sums share a key.
-            var cacheKey = $"{request.Resource}-{request.Parameters?.Sum(item => (long)item.Value.GetHashCode())}";
+            // Key is the resource plus each parameter's name and value, in order.
+            var cacheKey = $"{request.Resource}-{string.Join("&", request.Parameters.Select(item => $"{item.Name}={item.Value}"))}";
             RestResponse<T> response = null;
 
             // Without expires, LazyCache's own default expiry applies.

@@ -32,6 +32,15 @@ namespace PosClient.Tests
         }
 
         [Fact]
+        public void GetToken_LoginAndPasswordSwapped_IsNotAnsweredFromTheCachedToken()
+        {
+            _server.AuthClient(_server.Config()).GetToken();
+            var client = _server.AuthClient(_server.Config(login: PosServerFixture.Password, password: PosServerFixture.Login));
+
+            Assert.Throws<AuthenticationException>(() => client.GetToken());
+        }
+
+        [Fact]
         public void GetToken_NothingListens_ThrowsAuthenticationException()
         {
             // Another login, so no token cached for the stand-in's port answers here.
