@@ -15,6 +15,6 @@ namespace Clients.IikoCard.Pos.Models
          /// Bound to JSON "name" by attribute, so the property name does not affect serialization.
          /// </summary>
          [JsonProperty("name")]
-         public string Тame { get; set; }
+         public string Name { get; set; }
     }
 }
