@@ -31,10 +31,9 @@ namespace Clients.IikoCard.Pos.Base
             {
                 Port = config.Port ?? DefaultPort
             };
-            var uri = builder.Uri;
             // Every request sent by this client passes through IikoPosAuthenticator, and its JSON
             // goes through Newtonsoft.Json.
-            RestClient = new RestClient(uri)
+            RestClient = new RestClient(builder.Uri)
             {
                 Authenticator = new IikoPosAuthenticator(authClient, Logger), 
             }.UseNewtonsoftJson();

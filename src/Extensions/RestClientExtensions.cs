@@ -137,14 +137,11 @@ namespace Clients.IikoCard.Pos.Extensions
             }
             catch (Exception ex)
             {
-                var restResponseInternal = new RestResponse<T>()
+                return restResponse = new RestResponse<T>()
                     {
                         ErrorException = ex,
                         ErrorMessage = ex.Message
                     };
-
-                restResponse = restResponseInternal;
-                return restResponseInternal;
             }
             finally
             {
@@ -178,14 +175,11 @@ namespace Clients.IikoCard.Pos.Extensions
             }
             catch (Exception ex)
             {
-                var restResponseInternal = new RestResponse()
+                return restResponse = new RestResponse()
                     {
                         ErrorException = ex,
                         ErrorMessage = ex.Message
                     };
-
-                restResponse = restResponseInternal;
-                return restResponseInternal;
             }
             finally
             {
